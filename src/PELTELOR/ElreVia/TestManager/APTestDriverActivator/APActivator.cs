@@ -1,11 +1,11 @@
 using System;
 using System.Linq;
-using _3S.ElreVia.Core.Components;
-using _3S.ElreVia.Core.ComponentModel;
-using _3S.ElreVia.TestManagerAP.APTestDriverActivator;
+using PELTELOR.ElreVia.Core.Components;
+using PELTELOR.ElreVia.Core.ComponentModel;
+using PELTELOR.ElreVia.TestManagerAP.APTestDriverActivator;
 using System.Security.Cryptography;
 
-namespace _3S.ElreVia.TestManager.APTestDriverActivator
+namespace PELTELOR.ElreVia.TestManager.APTestDriverActivator
 {
 	/// <summary>
 	/// Checks whether this assembly's plugin GUID carries a valid signature from the installed test

@@ -1,8 +1,8 @@
 using System;
-using _3S.ElreVia.TestManagerAP.APTestDriverActivator;
-using _3S.ElreVia.Core.ComponentModel;
+using PELTELOR.ElreVia.TestManagerAP.APTestDriverActivator;
+using PELTELOR.ElreVia.Core.ComponentModel;
 
-namespace _3S.ElreVia.TestManager.APTestDriverActivator
+namespace PELTELOR.ElreVia.TestManager.APTestDriverActivator
 {
 	internal static class SharedAPEnvironment
 	{

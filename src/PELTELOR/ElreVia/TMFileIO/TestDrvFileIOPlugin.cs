@@ -1,10 +1,10 @@
 using System;
-using _3S.ElreVia.Core.ComponentModel;
-using _3S.ElreVia.Core.Views;
-using _3S.ElreVia.TestManager;
-using _3S.ElreVia.TestManager.Storage;
+using PELTELOR.ElreVia.Core.ComponentModel;
+using PELTELOR.ElreVia.Core.Views;
+using PELTELOR.ElreVia.TestManager;
+using PELTELOR.ElreVia.TestManager.Storage;
 
-namespace _3S.ElreVia.TMFileIO
+namespace PELTELOR.ElreVia.TMFileIO
 {
     /// <summary>
     /// Static entry point to injected services; the bag is built once, on first access.
