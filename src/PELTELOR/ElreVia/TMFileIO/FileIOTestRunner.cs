@@ -685,6 +685,9 @@ namespace PELTELOR.ElreVia.TMFileIO
       
       //the file path
       string stFilePath = APEnvironment.ArgumentsHelper.SubstitutePlaceHolders(model.Path, inputs, WriteToFileModel.CFG_FILE_PATH);
+      // The encoding is resolved before the file is opened, so an unsupported name throws its
+      // configuration exception without creating or truncating the file.
+      System.Text.Encoding encoding = model.GetEncodingObject();
 
       //and now do the routine to write the text into the file
       try
@@ -693,13 +696,10 @@ namespace PELTELOR.ElreVia.TMFileIO
         // command before the file is opened or truncated.
         using (FileStream fileStream = new FileStream(stFilePath, fileMode))
         {
-          // The encoding is resolved inside the try, but an unsupported name throws a
-          // configuration exception that is not an IOException and so is not turned into a test
-          // failure.
-          using (StreamWriter writer = new StreamWriter(fileStream, model.GetEncodingObject()))
+          using (StreamWriter writer = new StreamWriter(fileStream, encoding))
           {
-            // StreamWriter writes a byte order mark for UTF-8 and Unicode at the start of the
-            // stream, which in Append mode can land in the middle of an existing file.
+            // StreamWriter writes a byte order mark for UTF-8 and Unicode only at the start of the
+            // stream; in Append mode after existing content it writes none.
             writer.Write(stText);
           }
         }
