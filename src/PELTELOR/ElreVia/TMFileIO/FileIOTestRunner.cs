@@ -382,8 +382,8 @@ namespace PELTELOR.ElreVia.TMFileIO
         throw new MissingTestActionConfigurationEntryException(ERRMSG_CFG_ENTRY_MISSING, testAction.Title, CFG_DIRECTORY, Name);
       }
       // get the existence
-      ITestActionConfigurationEntry fileEntry = testAction.Configuration[CFG_CHECK_EXISTS];
-      if (fileEntry == null)
+      ITestActionConfigurationEntry checkEntry = testAction.Configuration[CFG_CHECK_EXISTS];
+      if (checkEntry == null)
       {
         // the required entry is missing 
         throw new MissingTestActionConfigurationEntryException(ERRMSG_CFG_ENTRY_MISSING, testAction.Title, CFG_CHECK_EXISTS, Name);
@@ -391,7 +391,7 @@ namespace PELTELOR.ElreVia.TMFileIO
       // resolve the placeholders
       string stDirectory = APEnvironment.ArgumentsHelper.SubstitutePlaceHolders(directoryEntry.Value, inputs, CFG_DIRECTORY);
       // check if the checked directory is supposed to exist
-      bool bCheckExists = "1".Equals(fileEntry.Value);
+      bool bCheckExists = "1".Equals(checkEntry.Value);
       // check if the directory exists
       if (System.IO.Directory.Exists(stDirectory) != bCheckExists)
       {
